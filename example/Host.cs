@@ -20,11 +20,11 @@ public static class Host
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null) Run(line);
     }
 
-    public static void Start()
+    public static void Start(int level = 0)
     {
         Engine.Reset();
         Scenes.Register();
-        Application.LoadLevel(0);
+        Application.LoadLevel(level);
         Engine.Frame();
     }
 
@@ -79,7 +79,7 @@ public static class Host
     }
 
     /// <summary>The newest active object of that name, else the newest of any.</summary>
-    static GameObject Named(string name)
+    public static GameObject Named(string name)
     {
         List<GameObject> all = Engine.Objects.Where(g => g.name == name).ToList();
         GameObject found = all.LastOrDefault(g => g.activeInHierarchy) ?? all.LastOrDefault();

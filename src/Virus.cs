@@ -83,9 +83,8 @@ public class Virus : MonoBehaviour {
 				v1.x = one;
 				clone1.transform.position = v1;
 				
-				// The test compares absolute values, so a target at -3 also counts as reached when
-				// x is near +3.
-				if(!(Mathf.Abs(Mathf.Abs(clone1.transform.position.x) - Mathf.Abs(newPos1)) > 0.1f)){
+				// Done once the copy is within 0.1 of its target.
+				if(!(Mathf.Abs(clone1.transform.position.x - newPos1) > 0.1f)){
 					startLerp1 = false;
 					
 					// The clone is snapped onto the exact target before being destroyed, so no
@@ -109,7 +108,7 @@ public class Virus : MonoBehaviour {
 				v2.x = two;
 				clone2.transform.position = v2;
 				
-				if(!(Mathf.Abs(Mathf.Abs(clone2.transform.position.x) - Mathf.Abs(newPos2)) > 0.1f)){
+				if(!(Mathf.Abs(clone2.transform.position.x - newPos2) > 0.1f)){
 					startLerp2 = false;
 					
 					float two2 = newPos2;
@@ -131,7 +130,7 @@ public class Virus : MonoBehaviour {
 				v3.z = three;
 				clone3.transform.position = v3;
 				
-				if(!(Mathf.Abs(Mathf.Abs(clone3.transform.position.z) - Mathf.Abs(newPos3)) > 0.1f)){
+				if(!(Mathf.Abs(clone3.transform.position.z - newPos3) > 0.1f)){
 					startLerp3 = false;
 					
 					float three2 = newPos3;
@@ -153,7 +152,7 @@ public class Virus : MonoBehaviour {
 				v4.z = four;
 				clone4.transform.position = v4;
 				
-				if(!(Mathf.Abs(Mathf.Abs(clone4.transform.position.z) - Mathf.Abs(newPos4)) > 0.1f)){
+				if(!(Mathf.Abs(clone4.transform.position.z - newPos4) > 0.1f)){
 					startLerp4 = false;
 					
 					float four2 = newPos4;

@@ -88,7 +88,8 @@ public class playlistManager : MonoBehaviour
             }
             Debug.Log(gameObject.name+" - clip is "+totalStringArray[currentClip]+" in sequence number "+currentClip);
             
-            // This parses the entry as a clip index even after a pause entry.
+            // Only a clip entry is reported; a pause entry names no clip.
+            if(!((string)totalStringArray[currentClip]).Contains("."))
             musicMan.loopStarted(this.gameObject.name, audioClips[UnityBuiltins.parseInt((string)totalStringArray[currentClip])].name);
             
             if(playInSequence)
