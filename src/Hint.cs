@@ -37,11 +37,11 @@ public class Hint : MonoBehaviour
 
     public virtual void SwapText()
     {
-        // Empty text becomes the start prompt and any other text becomes empty. After Loading the
-        // text stays fixed.
+        // Empty text becomes the restart prompt and any other text becomes empty. After Loading
+        // the text stays fixed.
         if (!loading)
             if (hitText == string.Empty)
-                hitText = "Press Enter to start.";
+                hitText = "Press Enter to restart.";
             else
                 hitText = string.Empty;
     }
