@@ -144,8 +144,8 @@ public static class Host
         List<GameObject> all = Engine.Objects.Where(g => g.name == name).ToList();
         if (all.Count == 0) Console.WriteLine("no object named " + name);
         foreach (GameObject g in all)
-            Console.WriteLine(name + " active " + g.activeInHierarchy + " at " + g.transform.position + " scale " + g.transform.localScale
-                + (g.renderer != null ? " material " + g.renderer.material : ""));
+            Console.WriteLine(name + " active " + g.activeInHierarchy + " at " + g.transform.position + " rotation " + g.transform.rotation
+                + " scale " + g.transform.localScale + (g.renderer != null && g.renderer.material != null ? " material " + g.renderer.material : ""));
         if (all.Count == 0) return;
         foreach (Component c in all[0].GetComponents<Component>().Skip(1))
         {

@@ -10,11 +10,13 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float volume = 1, pitch = 1, maxDistance = 500, dopplerLevel = 1;
-        public AudioClip clip;
         public bool loop, playOnAwake = true;
         public int priority = 128;
         float position;
         bool playing;
+        AudioClip playingClip;
+
+        public AudioClip clip { get { return playingClip; } set { playingClip = value; position = 0; } }
 
         public float time { get { return position; } set { position = value; } }
         public bool isPlaying { get { return playing; } }
