@@ -182,7 +182,7 @@ public static class Scenes
         Add<TreeScript>(Tree("sapin", 3, 15, null));
         Add<TreeScript>(Tree("TreeBIG", -3, 15, null));
         Add<TreeScript>(Tree("TreeLife", 3, 21, Obj("TreeLifeRoot", 3, 0, 21).transform));
-        Add<Touched>(Solid("Spreader", 7, 1, 21, 1, 1, 1));
+        Add<Touched>(Solid("Spreader", 0, 1, 27, 1, 1, 1));
         for (int i = 0; i < 2; i++)
         {
             GameObject infection = Solid("Infection", 0, 0, -30 + 10 * i, 0.5f, 0.5f, 0.5f, 10, true);
