@@ -225,10 +225,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
-        Return = 13,
-        Escape = 27,
-        Space = 32
+        Return = 13
     }
 
     public enum FFTWindow

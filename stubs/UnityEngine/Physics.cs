@@ -131,7 +131,7 @@ namespace UnityEngine
                 {
                     best = enter;
                     bestOff = off;
-                    hitInfo = new RaycastHit { collider = c, point = ray.origin + ray.direction * enter, distance = enter };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return hitInfo.collider != null;
