@@ -150,8 +150,7 @@ public static class Host
         foreach (Component c in all[0].GetComponents<Component>().Skip(1))
         {
             IEnumerable<string> fields = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.Name + "=" + Show(f.GetValue(c)));
-            Behaviour b = c as Behaviour;
-            Console.WriteLine("  " + c.GetType().Name + (b != null ? (b.enabled ? " on" : " off") : "") + ": " + string.Join(", ", fields));
+            Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(", ", fields));
         }
     }
 

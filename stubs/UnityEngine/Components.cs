@@ -132,7 +132,6 @@ namespace UnityEngine
         public Material[] materials
         {
             get { Instance(); return (Material[])shared.Clone(); }
-            set { shared = value; instanced = false; }
         }
 
         void Instance()

@@ -165,19 +165,8 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool isEnabled = true;
+        public bool enabled = true;
         internal bool awoken, started;
-
-        public bool enabled
-        {
-            get { return isEnabled; }
-            set
-            {
-                bool was = isEnabled;
-                isEnabled = value;
-                if (value && !was && awoken && gameObject.activeInHierarchy) Engine.Call(this, "OnEnable", null, false);
-            }
-        }
     }
 
     public class MonoBehaviour : Behaviour

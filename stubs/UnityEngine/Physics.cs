@@ -56,7 +56,6 @@ namespace UnityEngine
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
         {
             if (ignore) ignoredLayers.Add(Key(layer1, layer2));
-            else ignoredLayers.Remove(Key(layer1, layer2));
         }
 
         public static void IgnoreCollision(Collider collider1, Collider collider2)
