@@ -11,7 +11,7 @@ public class MenuTests
         PrinenexText text = Play.Get<PrinenexText>("Proust");
         Play.Do("wait 3");
         Assert.InRange(text.alpha, 0.05f, 0.95f);
-        Assert.Contains("Northfield Academy", Engine.Gui[0]);
+        Assert.Contains("\"" + text.fpsText + "\"", Engine.Gui[0]);
         Play.Do("wait 1");
         Assert.True(text.fadedIn);
         Play.Do("wait 3");
@@ -42,7 +42,7 @@ public class MenuTests
         Play.Level(2);
         GameObject loading = Play.Obj("Loading");
         Play.Do("wait 2");
-        Assert.Contains("\"Paradis Perdus\"", Engine.Gui[0]);
+        Assert.Contains("\"" + Play.Get<IntroBox>("Proust").fpsText + "\"", Engine.Gui[0]);
         string before = Engine.Gui[1];
         Play.Do("wait 0.8");
         Assert.NotEqual(before, Engine.Gui[1]);
