@@ -80,9 +80,9 @@ public class Touched : MonoBehaviour
         {
             if(hasChanged)
             {
-                // Once the count passes below 0 the default material is restored and reverting
-                // stops.
-                if(currentMat < 0)
+                // currentMat counts the reds applied, so each step shows the one before the last;
+                // once none is left the default material is restored and reverting stops.
+                if(currentMat < 2)
                 {
                     renderer.material= defaultMat;
                     goRevert = true;
@@ -91,7 +91,7 @@ public class Touched : MonoBehaviour
                 if((timeCalc >= 5) && !goRevert)
                 {
                     infect -= 1;
-                    renderer.material= matArray[currentMat];
+                    renderer.material= matArray[currentMat - 2];
                     currentMat -= 1;
                     
                     lastTime = Time.time;
@@ -160,9 +160,12 @@ public class Touched : MonoBehaviour
 
     public virtual void Out()
     {
-        iTween.AudioTo(gameObject, new Hashtable { {"volume", 0.0f}, {"delay", Random.value * (1 + daStage)}, {"time", fadeTime} });
-        // The clip is stopped straight away, so the delayed fade to zero above has nothing audible
-        // left to fade.
+        // The clip is stopped once the delayed fade to zero has ended.
+        iTween.AudioTo(gameObject, new Hashtable { {"volume", 0.0f}, {"delay", Random.value * (1 + daStage)}, {"time", fadeTime}, {"oncomplete", "FadedOut"} });
+    }
+
+    public virtual void FadedOut()
+    {
         audio.Stop();
         
         if(myInfectionStage== 6)

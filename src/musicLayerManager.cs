@@ -130,6 +130,7 @@ public class musicLayerManager : MonoBehaviour {
 			if( musicMan.infection >= endInfectionThreshold && endInfectionThreshold != 0 ){
 				Debug.Log( layerName + " is stopping (current music infection : "+ musicMan.infection + ", end threshold : " + endInfectionThreshold + ")");
 				chainingLoopsRandomly = false;
+				audio.loop = false;
 			}	
 		} else { 
 			if( musicMan.infection < infectionThreshold ){

@@ -99,11 +99,12 @@ public class playlistManager : MonoBehaviour
                     currentClip++;
                 else
                 {
-                    // Looping skips the intro, so the intro entries play only once.
+                    // Looping skips the intro, so the intro entries play only once; otherwise the
+                    // last entry plays out and the playlist stops.
                     if(doesSequenceLoop)
                         currentClip =introStringArray.length;
                     else
-                        audio.Stop();
+                        playing = false;
                 }
                     
                 
@@ -130,9 +131,9 @@ public class playlistManager : MonoBehaviour
 
     public virtual void updateSequences(string introSeq, string mainSeq)
     {
-        // Both strings are split on commas only, so "0,1,2" gives three entries; updating restarts
-        // at the first entry.
-        introStringArray = (Array) introSeq.Split( new char[]{", "[0]});
+        // Both strings are split on commas only, so "0,1,2" gives three entries, and an empty intro
+        // gives none; updating restarts at the first entry.
+        introStringArray = (Array) introSeq.Split( new char[]{", "[0]}, System.StringSplitOptions.RemoveEmptyEntries);
         mainStringArray = (Array) mainSeq.Split( new char[]{", "[0]});
         totalStringArray = introStringArray.Concat(mainStringArray);
             

@@ -61,6 +61,25 @@ public class WorldTests
         Assert.True(drone.audio.isPlaying);
         Assert.Same(theme, theme.parentTrack.longestLayer);
         Assert.Null(beat.audio.clip);
+        Play.Do("send FPSCamera DamageWorld 20", "send musicMan play", "wait 5");
+        Assert.False(drone.audio.isPlaying);
+    }
+
+    [Fact]
+    public void PlaylistWithoutIntroPicksItsMainAndOneThatDoesNotLoopPlaysItsLastEntryThenEnds()
+    {
+        Play.Game();
+        playlistManager healthy = Play.Get<playlistManager>("music_healthy"), infected = Play.Get<playlistManager>("music_infected");
+        healthy.playInSequence = false;
+        healthy.updateSequences("", "1,2");
+        infected.doesSequenceLoop = false;
+        infected.updateSequences("0", "1");
+        Play.Do("send musicMan play", "wait 2.1");
+        Assert.NotEqual("healthy_intro", healthy.audio.clip.name);
+        Assert.Equal("infected_1", infected.audio.clip.name);
+        Assert.True(infected.audio.isPlaying);
+        Play.Do("wait 6");
+        Assert.False(infected.audio.isPlaying);
     }
 
     [Fact]
