@@ -75,9 +75,8 @@ public class musicTrackManager : MonoBehaviour
     
     public virtual void init( string path,  System.IO.DirectoryInfo dir)
     {
-        // The track object must sit directly under the object holding musicManager, as init reads
-        // it from the parent.
-        musicMan = (musicManager)transform.gameObject.transform.parent.gameObject.GetComponent(typeof (musicManager));        
+        // The mix values come from the musicManager on the musicMan object, as the layers' tempo does.
+        musicMan = (musicManager)GameObject.Find("musicMan").GetComponent(typeof (musicManager));        
 
 
 

@@ -63,6 +63,11 @@ public class WorldTests
         Assert.Null(beat.audio.clip);
         Play.Do("send FPSCamera DamageWorld 20", "send musicMan play", "wait 5");
         Assert.False(drone.audio.isPlaying);
+        musicManager_old alone = new GameObject("oldMusic").AddComponent<musicManager_old>();
+        alone.musicPath = "Music";
+        Play.Do("wait 0.1", "send oldMusic play", "wait 1");
+        Assert.Same(alone.transform, Play.Obj("trackObject_healthy").transform.parent);
+        Assert.True(Play.Obj("layerObject_theme").audio.isPlaying);
     }
 
     [Fact]
