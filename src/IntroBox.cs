@@ -23,15 +23,10 @@ public class IntroBox : MonoBehaviour
     {
         GUI.skin.label = style;
         fpsText = "Paradis Perdus";
-        float alpha1;
-        alpha1 = alpha;
-        Color _newColor;
-        _newColor = GUI.color;
-        float alpha_0;
-        _newColor.a = alpha_0 = alpha1;
-        Color color1;
+        Color guiColor = GUI.color;
+        guiColor.a = alpha;
         // The label fades through the alpha of GUI.color.
-        GUI.color = color1 = _newColor;
+        GUI.color = guiColor;
         GUI.Label(new Rect((Screen.width - textWidth) * 0.5f, (Screen.height - textHeight - 75) * 0.5f, textWidth, textHeight), fpsText, style);
     }
 
@@ -41,7 +36,7 @@ public class IntroBox : MonoBehaviour
         {
             // The lerp factor grows with time since startup. At 10 s each frame closes 10% of the
             // gap, and from 100 s on alpha jumps to 1.
-            alpha = Mathf.Lerp(alpha, (float)1, 0.01f * Time.time);
+            alpha = Mathf.Lerp(alpha, 1f, 0.01f * Time.time);
             // Stops at 0.95 and snaps to 1 so the fade ends.
             if (alpha < 0.95f) return;
             alpha = 1f;

@@ -48,41 +48,38 @@ public class MakeQuote : MonoBehaviour
     }
 
     /// <summary>
-    /// Integer Random.Range excludes its upper bound, so s4 is 1 to 13 and each quote has the same
+    /// Integer Random.Range excludes its upper bound, so quote is 1 to 13 and each has the same
     /// chance. The modulo leaves 1 to 13 unchanged, so the last branch matters only if the range
     /// grows.
     /// </summary>
     public virtual void RandomizeQuotes()
     {
-        int s4;
-        s4 = UnityEngine.Random.Range(1, 14);
-        int ptmp5;
-        ptmp5 = (s4 % 14);
-        if (ptmp5 == 1)
+        int quote = UnityEngine.Random.Range(1, 14) % 14;
+        if (quote == 1)
             fpsText = text1;
-        else if (ptmp5 == 2)
+        else if (quote == 2)
             fpsText = text2;
-        else if (ptmp5 == 3)
+        else if (quote == 3)
             fpsText = text3;
-        else if (ptmp5 == 4)
+        else if (quote == 4)
             fpsText = text4;
-        else if (ptmp5 == 5)
+        else if (quote == 5)
             fpsText = text5;
-        else if (ptmp5 == 6)
+        else if (quote == 6)
             fpsText = text6;
-        else if (ptmp5 == 7)
+        else if (quote == 7)
             fpsText = text7;
-        else if (ptmp5 == 8)
+        else if (quote == 8)
             fpsText = text8;
-        else if (ptmp5 == 9)
+        else if (quote == 9)
             fpsText = text9;
-        else if (ptmp5 == 10)
+        else if (quote == 10)
             fpsText = text10;
-        else if (ptmp5 == 11)
+        else if (quote == 11)
             fpsText = text11;
-        else if (ptmp5 == 12)
+        else if (quote == 12)
             fpsText = text12;
-        else if (ptmp5 == 13)
+        else if (quote == 13)
             fpsText = text13;
         else
             fpsText = text3;
@@ -111,14 +108,9 @@ public class MakeQuote : MonoBehaviour
     {
         GUI.skin.label = style;
         GUI.skin.font = (Font)(Resources.Load("Helvetica Neue Light"));
-        float alpha1;
-        alpha1 = alpha;
-        Color _newColor;
-        _newColor = GUI.color;
-        float alpha_0;
-        _newColor.a = alpha_0 = alpha1;
-        Color color1;
-        GUI.color = color1 = _newColor;
+        Color guiColor = GUI.color;
+        guiColor.a = alpha;
+        GUI.color = guiColor;
         // Centred horizontally and placed 37.5 px above vertical centre. At 1920x1080 the rect
         // starts at x (1920-875)/2 = 522.5 and y (1080-600-75)/2 = 202.5.
         GUI.Label(new Rect((Screen.width - textWidth) * 0.5f, (Screen.height - textHeight - 75) * 0.5f, textWidth, textHeight), fpsText, style);
@@ -131,7 +123,7 @@ public class MakeQuote : MonoBehaviour
             // Time.time counts from game start, not from when this component was enabled. Lose
             // enables it only on a loss, so after 100 s of play the factor is at least 1 and the
             // quote appears at once.
-            alpha = Mathf.Lerp(alpha, (float)1, (0.01f * Time.time));
+            alpha = Mathf.Lerp(alpha, 1f, (0.01f * Time.time));
             // Stops at 0.95 and snaps to 1 so the fade ends.
             if (alpha < 0.95f) return;
             alpha = 1f;

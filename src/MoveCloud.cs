@@ -15,14 +15,13 @@ public class MoveCloud : MonoBehaviour
 
     public virtual void Start()
     {
-        Hashtable args2;
-        args2 = new global::Boo.Lang.Hash();
+        Hashtable args = new Hash();
         // Only z is tweened, so x and y stay where they are.
-        args2.Add("z", pos1.position.z);
-        args2.Add("time", Randomize());
-        args2.Add("easetype", global::iTween.EaseType.linear);
-        args2.Add("oncomplete", "Reset1");
-        iTween.MoveTo(this.gameObject, args2);
+        args.Add("z", pos1.position.z);
+        args.Add("time", Randomize());
+        args.Add("easetype", iTween.EaseType.linear);
+        args.Add("oncomplete", "Reset1");
+        iTween.MoveTo(this.gameObject, args);
     }
 
     /// <summary>
@@ -30,46 +29,34 @@ public class MoveCloud : MonoBehaviour
     /// </summary>
     public virtual void Reset1()
     {
-        float s32;
-        s32 = pos2.position.z;
-        Vector3 ptmp1;
-        ptmp1 = transform.position;
-        float s33;
-        ptmp1.z = s33 = s32;
-        Vector3 p34;
-        p34 = (transform.position = ptmp1);
-        Hashtable args35;
-        args35 = new global::Boo.Lang.Hash();
-        args35.Add("z", pos1.position.z);
-        args35.Add("time", Randomize());
-        args35.Add("easetype", global::iTween.EaseType.linear);
-        args35.Add("oncomplete", "Reset2");
-        iTween.MoveTo(this.gameObject, args35);
+        Vector3 position = transform.position;
+        position.z = pos2.position.z;
+        transform.position = position;
+        Hashtable args = new Hash();
+        args.Add("z", pos1.position.z);
+        args.Add("time", Randomize());
+        args.Add("easetype", iTween.EaseType.linear);
+        args.Add("oncomplete", "Reset2");
+        iTween.MoveTo(this.gameObject, args);
     }
 
     public virtual void Reset2()
     {
-        float s32;
-        s32 = pos2.position.z;
-        Vector3 ptmp1;
-        ptmp1 = transform.position;
-        float s33;
-        ptmp1.z = s33 = s32;
-        Vector3 p34;
-        p34 = (transform.position = ptmp1);
-        Hashtable args35;
-        args35 = new global::Boo.Lang.Hash();
-        args35.Add("z", pos1.position.z);
-        args35.Add("time", Randomize());
-        args35.Add("easetype", global::iTween.EaseType.linear);
-        args35.Add("oncomplete", "Reset1");
-        iTween.MoveTo(this.gameObject, args35);
+        Vector3 position = transform.position;
+        position.z = pos2.position.z;
+        transform.position = position;
+        Hashtable args = new Hash();
+        args.Add("z", pos1.position.z);
+        args.Add("time", Randomize());
+        args.Add("easetype", iTween.EaseType.linear);
+        args.Add("oncomplete", "Reset1");
+        iTween.MoveTo(this.gameObject, args);
     }
 
     public virtual float Randomize()
     {
         // Each pass takes a fresh random time of 150 to 200 seconds, so clouds drift out of step.
-        return UnityEngine.Random.Range((float)150, (float)200);
+        return UnityEngine.Random.Range(150f, 200f);
     }
 
     public virtual void Main()

@@ -29,7 +29,7 @@ public class Virus : MonoBehaviour {
 	bool startLerp4;
 	
 	public virtual void OnEnable(){
-			infection = (GameObject)(GameObject.Find("Infection"));
+			infection = GameObject.Find("Infection");
 	}
 	public virtual void OnTriggerEnter (Collider hit) {
 		// Only an untouched "SquareTile" is infected; the Touched component marks it so the same
@@ -37,7 +37,7 @@ public class Virus : MonoBehaviour {
 		if(hit.gameObject.name == "SquareTile" && !hit.gameObject.GetComponent(typeof(Touched))){
 			hit.gameObject.AddComponent(typeof(Touched));
 			
-			((CameraGeneral)(Camera.main.GetComponent(typeof(CameraGeneral)))).worldHealth = ((CameraGeneral)(Camera.main.GetComponent(typeof(CameraGeneral)))).worldHealth - 1;
+			((CameraGeneral)Camera.main.GetComponent(typeof(CameraGeneral))).worldHealth -= 1;
 			hit.gameObject.renderer.material = myMat;
 			
 			// Disabling this collider stops this object from infecting again, so each carrier
@@ -89,9 +89,8 @@ public class Virus : MonoBehaviour {
 					
 					// The clone is snapped onto the exact target before being destroyed, so no
 					// leftover gap from the lerp remains.
-					float one2 = newPos1;
 					Vector3 v12 = clone1.transform.position;
-					v12.x = one2;
+					v12.x = newPos1;
 					clone1.transform.position = v12;
 					
 					Destroy1();
@@ -111,9 +110,8 @@ public class Virus : MonoBehaviour {
 				if(!(Mathf.Abs(clone2.transform.position.x - newPos2) > 0.1f)){
 					startLerp2 = false;
 					
-					float two2 = newPos2;
 					Vector3 v22 = clone2.transform.position;
-					v22.x = two2;
+					v22.x = newPos2;
 					clone2.transform.position = v22;
 					
 					Destroy2();
@@ -133,9 +131,8 @@ public class Virus : MonoBehaviour {
 				if(!(Mathf.Abs(clone3.transform.position.z - newPos3) > 0.1f)){
 					startLerp3 = false;
 					
-					float three2 = newPos3;
 					Vector3 v32 = clone3.transform.position;
-					v32.z = three2;
+					v32.z = newPos3;
 					clone3.transform.position = v32;
 					
 					Destroy3();
@@ -155,9 +152,8 @@ public class Virus : MonoBehaviour {
 				if(!(Mathf.Abs(clone4.transform.position.z - newPos4) > 0.1f)){
 					startLerp4 = false;
 					
-					float four2 = newPos4;
 					Vector3 v42 = clone4.transform.position;
-					v42.z = four2;
+					v42.z = newPos4;
 					clone4.transform.position = v42;
 					
 					Destroy4();

@@ -32,11 +32,10 @@ public class fxFadable : MonoBehaviour
 
 	public virtual void fadeTo(float vol, float time)
 	{
-		GameObject go = this.gameObject;
 		Hash hash = new Hash();
 		hash.Add("volume", vol);
 		hash.Add("time", time);
-		iTween.AudioTo(go, hash);
+		iTween.AudioTo(this.gameObject, hash);
 	}
 
 	public virtual void Main()

@@ -161,9 +161,7 @@ public class musicLayerManager : MonoBehaviour {
 	}
 	
 	public void playNextLoop(){
-		UnityScript.Lang.Array loopName = null;
-
-		loopName = (UnityScript.Lang.Array)loops[nextLoopIndex].name.Split('_');
+		UnityScript.Lang.Array loopName = (UnityScript.Lang.Array)loops[nextLoopIndex].name.Split('_');
 		curTheme = loopName[0] as string;
 		curLoop = loopName[1] as string;
 		
@@ -187,9 +185,9 @@ public class musicLayerManager : MonoBehaviour {
 		// Seconds = samples / frequency; 352800 samples at 44100 Hz is 8 s, which at 120 bpm is 4
 		// bars.
 		float clipLength = clip.samples * 1.0f / clip.frequency * 1.0f;
-		float barLength = 60 / tempo;
-		float nbBars = 4 * barLength;
-		int returnedClipLength = (int) Mathf.Round(clipLength/nbBars);
+		float beatLength = 60 / tempo;
+		float barLength = 4 * beatLength;
+		int returnedClipLength = (int) Mathf.Round(clipLength/barLength);
 
 		parentTrack.testLayerLength(layerName, returnedClipLength);		
 		return returnedClipLength;
@@ -272,8 +270,8 @@ public class musicLayerManager : MonoBehaviour {
 	public string removeExtension( string fileName){
 		
 		// A name without a dot gives -1 here and Substring throws.
-		double lastDot = fileName.LastIndexOf(".");
+		int lastDot = fileName.LastIndexOf(".");
 		
-		return fileName.Substring(0, (int)lastDot);
+		return fileName.Substring(0, lastDot);
 	}
 }
