@@ -5,7 +5,7 @@ using UnityEngine;
 public class FadeIn : MonoBehaviour
 {
     public IntroBox introBox;
-    public global::UnityEngine.Camera camera1;
+    public Camera camera1;
     public IntroHint introHint;
     public PrinenexText prinenexText;
     public Titles titleText;
@@ -14,23 +14,23 @@ public class FadeIn : MonoBehaviour
     {
         // The scene name decides which text component is fetched. Any other scene needs both
         // IntroBox and IntroHint on the same object.
-        if (global::UnityEngine.Application.loadedLevelName == "ScenePrinenex")
-            prinenexText = (global::PrinenexText)(global::UnityEngine.GameObject.Find("Proust").GetComponent(typeof(global::PrinenexText)));
-        else if (global::UnityEngine.Application.loadedLevelName == "Titles")
-            titleText = (global::Titles)(global::UnityEngine.GameObject.Find("Proust").GetComponent(typeof(global::Titles)));
+        if (Application.loadedLevelName == "ScenePrinenex")
+            prinenexText = (PrinenexText)GameObject.Find("Proust").GetComponent(typeof(PrinenexText));
+        else if (Application.loadedLevelName == "Titles")
+            titleText = (Titles)GameObject.Find("Proust").GetComponent(typeof(Titles));
         else
         {
-            introBox = (global::IntroBox)(global::UnityEngine.GameObject.Find("Proust").GetComponent(typeof(global::IntroBox)));
-            introHint = (global::IntroHint)(global::UnityEngine.GameObject.Find("Proust").GetComponent(typeof(global::IntroHint)));
+            introBox = (IntroBox)GameObject.Find("Proust").GetComponent(typeof(IntroBox));
+            introHint = (IntroHint)GameObject.Find("Proust").GetComponent(typeof(IntroHint));
         }
         // LoseCam is looked up and enabled in every scene, so each scene needs an object of that
         // name with a camera.
-        camera1 = global::UnityEngine.GameObject.Find("LoseCam").camera;
+        camera1 = GameObject.Find("LoseCam").camera;
         camera1.enabled = true;
         // Repeats the scene test so only the components fetched above are enabled.
-        if (global::UnityEngine.Application.loadedLevelName == "ScenePrinenex")
+        if (Application.loadedLevelName == "ScenePrinenex")
             prinenexText.enabled = true;
-        else if (global::UnityEngine.Application.loadedLevelName == "Titles")
+        else if (Application.loadedLevelName == "Titles")
             titleText.enabled = true;
         else
         {

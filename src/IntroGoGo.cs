@@ -44,20 +44,20 @@ public class IntroGoGo : MonoBehaviour
 
     public virtual void Start()
     {
-        music = (global::fxFadable)(global::UnityEngine.GameObject.Find("soundFx_portal_loop_intro").GetComponent(typeof(global::fxFadable)));
-        screenWipe = (global::ScreenWipe)(global::UnityEngine.GameObject.Find("CamManager").GetComponent(typeof(global::ScreenWipe)));
-        drawCrystals = (global::DrawCrystals)(global::UnityEngine.GameObject.Find("DrawCrystals").GetComponent(typeof(global::DrawCrystals)));
-        yeahCamera = (global::UnityEngine.GameObject.Find("YeahCamera")).camera;
-        cameraPlayer = (global::UnityEngine.GameObject.Find("FPSCamera")).camera;
-        drawTGS = global::UnityEngine.GameObject.Find("DrawTGS");
-        cameraPutain = (global::UnityEngine.GameObject.Find("IntroCamera")).camera;
-        controller = (global::vp_FPSController)(global::UnityEngine.GameObject.Find("Player").GetComponent(typeof(global::vp_FPSController)));
-        thePlayer = (global::vp_FPSPlayer)(global::UnityEngine.GameObject.Find("Player").GetComponent(typeof(global::vp_FPSPlayer)));
-        theController = (global::vp_FPSController)(global::UnityEngine.GameObject.Find("Player").GetComponent(typeof(global::vp_FPSController)));
+        music = (fxFadable)GameObject.Find("soundFx_portal_loop_intro").GetComponent(typeof(fxFadable));
+        screenWipe = (ScreenWipe)GameObject.Find("CamManager").GetComponent(typeof(ScreenWipe));
+        drawCrystals = (DrawCrystals)GameObject.Find("DrawCrystals").GetComponent(typeof(DrawCrystals));
+        yeahCamera = GameObject.Find("YeahCamera").camera;
+        cameraPlayer = GameObject.Find("FPSCamera").camera;
+        drawTGS = GameObject.Find("DrawTGS");
+        cameraPutain = GameObject.Find("IntroCamera").camera;
+        controller = (vp_FPSController)GameObject.Find("Player").GetComponent(typeof(vp_FPSController));
+        thePlayer = (vp_FPSPlayer)GameObject.Find("Player").GetComponent(typeof(vp_FPSPlayer));
+        theController = (vp_FPSController)GameObject.Find("Player").GetComponent(typeof(vp_FPSController));
         Screen.showCursor = true;
         light1.enabled = false;
         text1.renderer.enabled = false;
-        listener1 = (global::UnityEngine.AudioListener)(cameraPlayer.gameObject.GetComponent(typeof(global::UnityEngine.AudioListener)));
+        listener1 = (AudioListener)cameraPlayer.gameObject.GetComponent(typeof(AudioListener));
     }
 
     public virtual void OnMouseEnter()
@@ -85,7 +85,7 @@ public class IntroGoGo : MonoBehaviour
             yeahCamera.enabled = false;
             // The skybox material is shared, so this red tint lasts until DoThings or Lose sets
             // the grey tint again.
-            RenderSettings.skybox.SetColor("_Tint", new Color((float)0.5372549, (float)0, (float)0));
+            RenderSettings.skybox.SetColor("_Tint", new Color(0.5372549f, 0f, 0f));
         }
         // Shows the cursor again once if it was hidden before the intro began.
         if (!Screen.showCursor && !hasStarted)
@@ -114,21 +114,20 @@ public class IntroGoGo : MonoBehaviour
         text1.renderer.enabled = false;
         Screen.showCursor = false;
         // Only Crystal 02 starts the game. Any other object carrying this script quits on release.
-        if (((UnityEngine.Object)this.gameObject).name == "Crystal 02")
+        if (gameObject.name == "Crystal 02")
         {
-            Hashtable options224;
-            options224 = new global::Boo.Lang.Hash();
-            options224.Add("position", gameObject.transform.position);
-            options224.Add("time", 5);
-            options224.Add("easetype", global::iTween.EaseType.linear);
-            options224.Add("looktarget", gameObject);
-            options224.Add("orienttopath", true);
-            options224.Add("oncompletetarget", gameObject);
-            options224.Add("oncomplete", "DoThings");
+            Hashtable options = new Hash();
+            options.Add("position", gameObject.transform.position);
+            options.Add("time", 5);
+            options.Add("easetype", iTween.EaseType.linear);
+            options.Add("looktarget", gameObject);
+            options.Add("orienttopath", true);
+            options.Add("oncompletetarget", gameObject);
+            options.Add("oncomplete", "DoThings");
             // Moves the intro camera to this object over 5 s while facing it, then calls DoThings
             // on this object. The music fades out over the same 5 s.
-            iTween.MoveTo(cameraPutain.gameObject, options224);
-            music.fadeTo((float)0, 5f);
+            iTween.MoveTo(cameraPutain.gameObject, options);
+            music.fadeTo(0f, 5f);
         }
         else Application.Quit();
     }
@@ -143,8 +142,8 @@ public class IntroGoGo : MonoBehaviour
         controller.enableController = true;
         thePlayer.m_LockCursor = true;
         drawTGS.active = false;
-        RenderSettings.skybox.SetColor("_Tint", new Color((float)0.5372549, (float)0.5372549, (float)0.5372549));
-        ((global::UnityEngine.AudioListener)(cameraPutain.GetComponent(typeof(global::UnityEngine.AudioListener)))).enabled = false;
+        RenderSettings.skybox.SetColor("_Tint", new Color(0.5372549f, 0.5372549f, 0.5372549f));
+        ((AudioListener)cameraPutain.GetComponent(typeof(AudioListener))).enabled = false;
         listener1.enabled = true;
         for (int i = 0; i < myArray.Length; i++)
             UnityEngine.Object.Destroy(myArray[i]);

@@ -28,12 +28,12 @@ public class Lose : MonoBehaviour
 
     public virtual void Start()
     {
-        makeQuote = (global::MakeQuote)(global::UnityEngine.GameObject.Find("Proust").GetComponent(typeof(global::MakeQuote)));
-        hint = (global::Hint)(global::UnityEngine.GameObject.Find("Proust").GetComponent(typeof(global::Hint)));
-        screenWipe = (global::ScreenWipe)(global::UnityEngine.GameObject.Find("CamManager").GetComponent(typeof(global::ScreenWipe)));
-        musicMan = (global::musicManager)(global::UnityEngine.GameObject.Find("musicMan").GetComponent(typeof(global::musicManager)));
-        camera2 = (global::UnityEngine.GameObject.Find("FPSCamera")).camera;
-        camera1 = (global::UnityEngine.GameObject.Find("LoseCam")).camera;
+        makeQuote = (MakeQuote)GameObject.Find("Proust").GetComponent(typeof(MakeQuote));
+        hint = (Hint)GameObject.Find("Proust").GetComponent(typeof(Hint));
+        screenWipe = (ScreenWipe)GameObject.Find("CamManager").GetComponent(typeof(ScreenWipe));
+        musicMan = (musicManager)GameObject.Find("musicMan").GetComponent(typeof(musicManager));
+        camera2 = GameObject.Find("FPSCamera").camera;
+        camera1 = GameObject.Find("LoseCam").camera;
         // The quote and prompt stay hidden until a loss.
         makeQuote.enabled = false;
         hint.enabled = false;
@@ -77,7 +77,7 @@ public class Lose : MonoBehaviour
         {
             hint.Loading();
             // The skybox material is shared, so the grey tint is restored before the reload.
-            RenderSettings.skybox.SetColor("_Tint", new Color((float)0.5372549, (float)0.5372549, (float)0.5372549));
+            RenderSettings.skybox.SetColor("_Tint", new Color(0.5372549f, 0.5372549f, 0.5372549f));
             Application.LoadLevel(Application.loadedLevel);
         }
     }

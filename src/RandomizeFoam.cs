@@ -12,7 +12,7 @@ public class RandomizeFoam : MonoBehaviour
 	{
 		// Spin rate is picked again every frame, a random direction times 1000 to 1799 degrees per
 		// second.
-		this.transform.Rotate(new Vector3(UnityEngine.Random.value, UnityEngine.Random.value, UnityEngine.Random.value) * (float)UnityEngine.Random.Range(1000, 1800) * Time.deltaTime);
+		this.transform.Rotate(new Vector3(UnityEngine.Random.value, UnityEngine.Random.value, UnityEngine.Random.value) * UnityEngine.Random.Range(1000, 1800) * Time.deltaTime);
 	}
 
 	public virtual void Main()

@@ -186,8 +186,8 @@ public class RotateShit : MonoBehaviour
 			this.drawCrystals.enabled = false;
 			this.myCam.gameObject.active = true;
 			this.playerCam.gameObject.active = true;
-			this.myCam.camera.enabled = true;
-			this.playerCam.camera.enabled = true;
+			this.myCam.enabled = true;
+			this.playerCam.enabled = true;
 			this.StartCoroutine_Auto(this.CameraFlyover());
 			this.musicMan.fadeAllOut(2f);
 		}
@@ -196,7 +196,7 @@ public class RotateShit : MonoBehaviour
 	public virtual IEnumerator CameraFlyover()
 	{
 		this.cameraRotate = true;
-		this.target = this.myCam.transform.parent.transform.FindChild("Portail").transform;
+		this.target = this.myCam.transform.parent.FindChild("Portail");
 		// The camera is unparented so it moves freely and doesn't follow the objective.
 		this.myCam.gameObject.transform.parent = null;
 		this.goMove = true;

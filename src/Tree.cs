@@ -49,10 +49,10 @@ public class Tree : MonoBehaviour
         attachSound( "soundFx_crow");
             
     }
-    public virtual void attachSound(object prefabPath)
+    public virtual void attachSound(string prefabPath)
     {
         // The path must name a prefab under a Resources folder.
-        GameObject prefab = (GameObject)Resources.Load((string)prefabPath, typeof(GameObject));
+        GameObject prefab = (GameObject)Resources.Load(prefabPath, typeof(GameObject));
         soundFxObj = (GameObject)Instantiate(prefab, transform.position, transform.rotation);
         soundFxObj.transform.parent = gameObject.transform;
         

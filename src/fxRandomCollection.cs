@@ -37,7 +37,7 @@ public class fxRandomCollection : MonoBehaviour {
 		isPlaying = true;		
 		// Random.Range with two ints excludes the upper bound, so the index stays within loops; an
 		// empty array fails here.
-		audio.clip = loops[ (int) Mathf.Floor(Random.Range(0, loops.Length))];
+		audio.clip = loops[ Random.Range(0, loops.Length)];
 		
 		// Zero retrigger time means play one clip as a continuous loop and end the coroutine.
 		if(minTimeBeforeRetrigger == 0 ){
@@ -54,7 +54,7 @@ public class fxRandomCollection : MonoBehaviour {
 			// seconds before each one-shot.
 			yield return new WaitForSeconds( minTimeBeforeRetrigger + Random.value * randomTimeRange );
 			audio.loop = false;
-			audio.clip = loops[ (int) Mathf.Floor(Random.Range(0, loops.Length))];
+			audio.clip = loops[ Random.Range(0, loops.Length)];
 			// Pitch is centred on 1: with range 0.4 it falls between 0.8 and 1.2.
 			audio.pitch = 1 + Random.value * randomPitchRange  - randomPitchRange/2;
 			audio.Play();

@@ -14,8 +14,8 @@ public class j : MonoBehaviour
 
     public virtual void Start()
     {
-        drawCrystals = (global::DrawCrystals)(global::UnityEngine.GameObject.Find("DrawCrystals").GetComponent(typeof(global::DrawCrystals)));
-        hint = (global::Hint)(global::UnityEngine.GameObject.Find("Proust").GetComponent(typeof(global::Hint)));
+        drawCrystals = (DrawCrystals)GameObject.Find("DrawCrystals").GetComponent(typeof(DrawCrystals));
+        hint = (Hint)GameObject.Find("Proust").GetComponent(typeof(Hint));
     }
 
     /// <summary>
@@ -28,12 +28,11 @@ public class j : MonoBehaviour
         camera.enabled = true;
         // The crystal display is hidden during the flyover and shown again in TheEnd.
         drawCrystals.enabled = false;
-        Hashtable args;
-        args = new global::Boo.Lang.Hash();
-        args.Add("path", global::iTweenPath.GetPath("GoFlyover"));
+        Hashtable args = new Hash();
+        args.Add("path", iTweenPath.GetPath("GoFlyover"));
         args.Add("movetopath", false);
         args.Add("time", 25);
-        args.Add("easetype", global::iTween.EaseType.easeInQuad);
+        args.Add("easetype", iTween.EaseType.easeInQuad);
         args.Add("orienttopath", false);
         args.Add("oncomplete", "TheEnd");
         iTween.MoveTo(gameObject, args);
@@ -53,7 +52,7 @@ public class j : MonoBehaviour
 
     public virtual void TheEnd()
     {
-        ((global::DrawScoring)(this.gameObject.GetComponent(typeof(global::DrawScoring)))).enabled = true;
+        ((DrawScoring)this.gameObject.GetComponent(typeof(DrawScoring))).enabled = true;
         hint.enabled = true;
         drawCrystals.enabled = true;
         hasWon = true;
@@ -65,7 +64,7 @@ public class j : MonoBehaviour
 
     public virtual void Eh()
     {
-        global::UnityEngine.Application.LoadLevel(global::UnityEngine.Application.loadedLevel);
+        Application.LoadLevel(Application.loadedLevel);
     }
 
 }

@@ -33,7 +33,7 @@ public class musicTrackManager : MonoBehaviour
     {
         // Every child is assumed to carry a musicLayerManager; a child without one would make
         // manager null here.
-        foreach (Transform child in transform.gameObject.transform)
+        foreach (Transform child in transform)
         {
             musicLayerManager manager = (musicLayerManager)child.GetComponent (typeof(musicLayerManager));
             manager.play();
@@ -51,7 +51,7 @@ public class musicTrackManager : MonoBehaviour
         var globalVolume = musicMan.globalVolume;
         // The track volume is multiplied by the global volume, so 0.5 at a global 0.8 sets each
         // layer to 0.4.
-        foreach (Transform child in transform.gameObject.transform)
+        foreach (Transform child in transform)
         {
             musicLayerManager manager = (musicLayerManager)child.GetComponent (typeof(musicLayerManager));
             manager.setVolume(newVol * globalVolume);
@@ -64,7 +64,7 @@ public class musicTrackManager : MonoBehaviour
     {
          
         var globalVolume = musicMan.globalVolume;
-        foreach (Transform child in transform.gameObject.transform)
+        foreach (Transform child in transform)
         {
             musicLayerManager manager = (musicLayerManager)child.GetComponent (typeof(musicLayerManager));
             manager.fadeVolume(newVol * globalVolume , time);
@@ -105,7 +105,7 @@ public class musicTrackManager : MonoBehaviour
     public virtual void addLayer( System.IO.DirectoryInfo dir)
     {
         var layerObject = new GameObject("layerObject_"+dir.Name);
-        layerObject.transform.parent = transform.gameObject.transform;
+        layerObject.transform.parent = transform;
         layerObject.AddComponent("musicLayerManager");
         musicLayerManager layerManager = (musicLayerManager)layerObject.GetComponent(typeof(musicLayerManager));
         layerManager.init(resourcePath, dir);
@@ -122,7 +122,7 @@ public class musicTrackManager : MonoBehaviour
     
     public virtual musicLayerManager getLayer(string layerName)
     {
-        foreach (Transform layeri in transform.gameObject.transform)
+        foreach (Transform layeri in transform)
         {
             Debug.Log( (musicLayerManager)layeri.gameObject.GetComponent (typeof(musicLayerManager)));
 
@@ -130,11 +130,11 @@ public class musicTrackManager : MonoBehaviour
 
 
             // Returns the first child whose layer name matches exactly, or null when none does.
-            if (((musicLayerManager)(layeri).gameObject.GetComponent (typeof(musicLayerManager))).layerName == layerName)
+            if (((musicLayerManager)layeri.gameObject.GetComponent (typeof(musicLayerManager))).layerName == layerName)
             {
                 
                 
-                return (musicLayerManager)(layeri).gameObject.GetComponent (typeof(musicLayerManager));
+                return (musicLayerManager)layeri.gameObject.GetComponent (typeof(musicLayerManager));
                
             }
             

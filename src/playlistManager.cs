@@ -133,8 +133,8 @@ public class playlistManager : MonoBehaviour
     {
         // Both strings are split on commas only, so "0,1,2" gives three entries, and an empty intro
         // gives none; updating restarts at the first entry.
-        introStringArray = (Array) introSeq.Split( new char[]{", "[0]}, System.StringSplitOptions.RemoveEmptyEntries);
-        mainStringArray = (Array) mainSeq.Split( new char[]{", "[0]});
+        introStringArray = (Array) introSeq.Split( new char[]{','}, System.StringSplitOptions.RemoveEmptyEntries);
+        mainStringArray = (Array) mainSeq.Split( new char[]{','});
         totalStringArray = introStringArray.Concat(mainStringArray);
             
         Debug.Log(gameObject.name+" - updating sequences - intro : "+introStringArray+", main : "+mainStringArray);
