@@ -45,7 +45,7 @@ public class CameraGeneral : MonoBehaviour {
 		initialHealth = worldHealth;
 	}
 
-	public void OnLeverWasLoaded ()
+	public void OnLevelWasLoaded ()
 	{
 		RenderSettings.skybox.SetColor ("_Tint", new Color (0.5372549f, 0.5372549f, 0.5372549f));
 		skyboxColor = new Color (0.5372549f, 0.5372549f, 0.5372549f);

@@ -13,7 +13,7 @@ public class IntroGoGo : MonoBehaviour
 {
     public Light light1;
     public GameObject text1;
-    private Camera cameraPutain;
+    private Camera introCamera;
     private vp_FPSController controller;
     private GameObject drawTGS;
     private Camera cameraPlayer;
@@ -50,7 +50,7 @@ public class IntroGoGo : MonoBehaviour
         yeahCamera = GameObject.Find("YeahCamera").camera;
         cameraPlayer = GameObject.Find("FPSCamera").camera;
         drawTGS = GameObject.Find("DrawTGS");
-        cameraPutain = GameObject.Find("IntroCamera").camera;
+        introCamera = GameObject.Find("IntroCamera").camera;
         controller = (vp_FPSController)GameObject.Find("Player").GetComponent(typeof(vp_FPSController));
         thePlayer = (vp_FPSPlayer)GameObject.Find("Player").GetComponent(typeof(vp_FPSPlayer));
         theController = (vp_FPSController)GameObject.Find("Player").GetComponent(typeof(vp_FPSController));
@@ -126,7 +126,7 @@ public class IntroGoGo : MonoBehaviour
             options.Add("oncomplete", "DoThings");
             // Moves the intro camera to this object over 5 s while facing it, then calls DoThings
             // on this object. The music fades out over the same 5 s.
-            iTween.MoveTo(cameraPutain.gameObject, options);
+            iTween.MoveTo(introCamera.gameObject, options);
             music.fadeTo(0f, 5f);
         }
         else Application.Quit();
@@ -143,7 +143,7 @@ public class IntroGoGo : MonoBehaviour
         thePlayer.m_LockCursor = true;
         drawTGS.active = false;
         RenderSettings.skybox.SetColor("_Tint", new Color(0.5372549f, 0.5372549f, 0.5372549f));
-        ((AudioListener)cameraPutain.GetComponent(typeof(AudioListener))).enabled = false;
+        ((AudioListener)introCamera.GetComponent(typeof(AudioListener))).enabled = false;
         listener1.enabled = true;
         for (int i = 0; i < myArray.Length; i++)
             UnityEngine.Object.Destroy(myArray[i]);
@@ -151,10 +151,10 @@ public class IntroGoGo : MonoBehaviour
         yeahCamera.enabled = true;
         // The intro camera is on while the fade starts. StartCoroutine runs DoFade, and the
         // CrossFade it starts, up to their first yield before the camera is turned off again.
-        cameraPutain.enabled = true;
+        introCamera.enabled = true;
         theController.enabled = true;
         StartCoroutine(DoFade());
-        cameraPutain.enabled = false;
+        introCamera.enabled = false;
         drawCrystals.enabled = true;
     }
 
@@ -164,7 +164,7 @@ public class IntroGoGo : MonoBehaviour
         if (inProgress) yield break;
         inProgress = true;
         swap = !swap;
-        camera2 = cameraPutain;
+        camera2 = introCamera;
         camera1 = yeahCamera;
         // Cross-fades from the intro camera to YeahCamera over 2 s.
         yield return StartCoroutine(screenWipe.CrossFade(camera2, camera1, 2f));

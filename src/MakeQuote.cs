@@ -5,7 +5,7 @@ using UnityEngine;
 public class MakeQuote : MonoBehaviour
 {
     public GUIStyle style;
-    private string fpsText;
+    private string quoteText;
     public float textWidth;
     public float textHeight;
     public string hitText;
@@ -28,7 +28,7 @@ public class MakeQuote : MonoBehaviour
     public MakeQuote()
     {
         // Replaced in Awake by a random pick.
-        fpsText = "“True paradises are paradises lost.”\n – Marcel Proust";
+        quoteText = "“True paradises are paradises lost.”\n – Marcel Proust";
         textWidth = 875;
         textHeight = 600;
         hitText = "Press Enter to restart.";
@@ -56,33 +56,33 @@ public class MakeQuote : MonoBehaviour
     {
         int quote = UnityEngine.Random.Range(1, 14) % 14;
         if (quote == 1)
-            fpsText = text1;
+            quoteText = text1;
         else if (quote == 2)
-            fpsText = text2;
+            quoteText = text2;
         else if (quote == 3)
-            fpsText = text3;
+            quoteText = text3;
         else if (quote == 4)
-            fpsText = text4;
+            quoteText = text4;
         else if (quote == 5)
-            fpsText = text5;
+            quoteText = text5;
         else if (quote == 6)
-            fpsText = text6;
+            quoteText = text6;
         else if (quote == 7)
-            fpsText = text7;
+            quoteText = text7;
         else if (quote == 8)
-            fpsText = text8;
+            quoteText = text8;
         else if (quote == 9)
-            fpsText = text9;
+            quoteText = text9;
         else if (quote == 10)
-            fpsText = text10;
+            quoteText = text10;
         else if (quote == 11)
-            fpsText = text11;
+            quoteText = text11;
         else if (quote == 12)
-            fpsText = text12;
+            quoteText = text12;
         else if (quote == 13)
-            fpsText = text13;
+            quoteText = text13;
         else
-            fpsText = text3;
+            quoteText = text3;
     }
 
     /// <summary>
@@ -113,7 +113,7 @@ public class MakeQuote : MonoBehaviour
         GUI.color = guiColor;
         // Centred horizontally and placed 37.5 px above vertical centre. At 1920x1080 the rect
         // starts at x (1920-875)/2 = 522.5 and y (1080-600-75)/2 = 202.5.
-        GUI.Label(new Rect((Screen.width - textWidth) * 0.5f, (Screen.height - textHeight - 75) * 0.5f, textWidth, textHeight), fpsText, style);
+        GUI.Label(new Rect((Screen.width - textWidth) * 0.5f, (Screen.height - textHeight - 75) * 0.5f, textWidth, textHeight), quoteText, style);
     }
 
     public virtual void Update()

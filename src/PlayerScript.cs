@@ -339,21 +339,21 @@ public class PlayerScript : MonoBehaviour
 			}
 			// Volume scales with fall height; a 4.5-unit fall plays at half the grass volume, and
 			// a 9-unit fall at full volume.
-			float num = this.soundFx_landing_vol * this.fallHeight / 9f;
+			float landingVolume = this.soundFx_landing_vol * this.fallHeight / 9f;
 			// Pitch is random in 0.8 to 1.2.
-			float num2 = UnityEngine.Random.value * 0.4f + 1f - 0.2f;
+			float landingPitch = UnityEngine.Random.value * 0.4f + 1f - 0.2f;
 			// Short drops are kept audible at 0.03 volume instead of falling silent.
-			if (num < 0.03f)
+			if (landingVolume < 0.03f)
 			{
-				num = 0.03f;
+				landingVolume = 0.03f;
 			}
 			Debug.Log(this.lastHit.gameObject.name);
 			// The surface is read from the last collider hit, so lastHit must already be set
 			// before the first landing.
 			if (this.lastHit.gameObject.name == "rock01" || this.lastHit.gameObject.name == "Grotte001")
 			{
-				this.soundFx_landing_stone.audio.volume = num;
-				this.soundFx_landing_stone.audio.pitch = num2;
+				this.soundFx_landing_stone.audio.volume = landingVolume;
+				this.soundFx_landing_stone.audio.pitch = landingPitch;
 				if (!this.soundFx_landing_stone.audio.isPlaying)
 				{
 					this.soundFx_landing_stone.audio.Play();
@@ -361,8 +361,8 @@ public class PlayerScript : MonoBehaviour
 			}
 			else if (this.lastHit.gameObject.name == "Water" || this.lastHit.gameObject.name.Contains("Riviere"))
 			{
-				this.soundFx_landing_water.audio.volume = num;
-				this.soundFx_landing_water.audio.pitch = num2;
+				this.soundFx_landing_water.audio.volume = landingVolume;
+				this.soundFx_landing_water.audio.pitch = landingPitch;
 				if (!this.soundFx_landing_water.audio.isPlaying)
 				{
 					this.soundFx_landing_water.audio.Play();
@@ -370,8 +370,8 @@ public class PlayerScript : MonoBehaviour
 			}
 			else
 			{
-				this.soundFx_landing_grass.audio.volume = num;
-				this.soundFx_landing_grass.audio.pitch = num2;
+				this.soundFx_landing_grass.audio.volume = landingVolume;
+				this.soundFx_landing_grass.audio.pitch = landingPitch;
 				if (!this.soundFx_landing_grass.audio.isPlaying)
 				{
 					this.soundFx_landing_grass.audio.Play();

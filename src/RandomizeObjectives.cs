@@ -13,10 +13,10 @@ public class RandomizeObjectives : MonoBehaviour
 	{
 		// The int Range excludes its upper bound, so every index can be chosen; an empty array
 		// turns nothing off.
-		int num = UnityEngine.Random.Range(0, this.objectivesArray.Length);
+		int chosen = UnityEngine.Random.Range(0, this.objectivesArray.Length);
 		for (int i = 0; i < this.objectivesArray.Length; i++)
 		{
-			if (i != num)
+			if (i != chosen)
 			{
 				this.objectivesArray[i].SetActiveRecursively(false);
 			}

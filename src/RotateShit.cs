@@ -82,16 +82,16 @@ public class RotateShit : MonoBehaviour
 	{
 		this.screenWipe = (ScreenWipe)GameObject.Find("CamManager").GetComponent(typeof(ScreenWipe));
 		// The int Range gives 1 to 3, so the else branch is never reached.
-		int num = UnityEngine.Random.Range(1, 4);
-		if (num == 1)
+		int pick = UnityEngine.Random.Range(1, 4);
+		if (pick == 1)
 		{
 			this.transform.position = this.pos1.position;
 		}
-		else if (num == 2)
+		else if (pick == 2)
 		{
 			this.transform.position = this.pos2.position;
 		}
-		else if (num == 3)
+		else if (pick == 3)
 		{
 			this.transform.position = this.pos3.position;
 		}
@@ -130,20 +130,20 @@ public class RotateShit : MonoBehaviour
 
 	public virtual void RandomizeCameras()
 	{
-		int num = UnityEngine.Random.Range(1, 4);
-		if (num == 1 && this.cam1.gameObject.name != "Taken")
+		int pick = UnityEngine.Random.Range(1, 4);
+		if (pick == 1 && this.cam1.gameObject.name != "Taken")
 		{
 			this.myCam = this.cam1;
 			this.cam1.gameObject.name = "Taken";
 			this.myCam.enabled = false;
 		}
-		else if (num == 2 && this.cam2.gameObject.name != "Taken")
+		else if (pick == 2 && this.cam2.gameObject.name != "Taken")
 		{
 			this.myCam = this.cam2;
 			this.cam2.gameObject.name = "Taken";
 			this.myCam.enabled = false;
 		}
-		else if (num == 3 && this.cam3.gameObject.name != "Taken")
+		else if (pick == 3 && this.cam3.gameObject.name != "Taken")
 		{
 			this.myCam = this.cam3;
 			this.cam3.gameObject.name = "Taken";
@@ -171,15 +171,15 @@ public class RotateShit : MonoBehaviour
 				this.drawCrystals.image3 = this.interfaceImage;
 			}
 			// Children with a renderer are greyed out; every other child is deactivated.
-			foreach (Transform transform in this.gameObject.transform)
+			foreach (Transform child in this.gameObject.transform)
 			{
-				if (transform.renderer != null)
+				if (child.renderer != null)
 				{
-					transform.gameObject.renderer.material.color = new Color(0.47058824f, 0.47058824f, 0.47058824f);
+					child.gameObject.renderer.material.color = new Color(0.47058824f, 0.47058824f, 0.47058824f);
 				}
 				else
 				{
-					transform.gameObject.active = false;
+					child.gameObject.active = false;
 				}
 			}
 			this.doRotate = false;

@@ -9,7 +9,7 @@ public class Touched : MonoBehaviour
 {
     private CameraGeneral cam;
     private musicManager musicMan;
-    private bool theBool;
+    private bool fell;
     private float lastTime;
     private int infect;
     private int currentMat;
@@ -107,14 +107,14 @@ public class Touched : MonoBehaviour
         firstTime = true;
         if(fall)
         {
-            theBool = true;
+            fell = true;
             // A fall starts the infection at stage 4, skipping the first four reds.
             infect = 4;
             currentMat = 4;
         }
         else
         {
-            theBool = false;
+            fell = false;
             infect = 0;
             currentMat = 0;
         }

@@ -122,19 +122,19 @@ public class musicTrackManager : MonoBehaviour
     
     public virtual musicLayerManager getLayer(string layerName)
     {
-        foreach (Transform layeri in transform)
+        foreach (Transform child in transform)
         {
-            Debug.Log( (musicLayerManager)layeri.gameObject.GetComponent (typeof(musicLayerManager)));
+            Debug.Log( (musicLayerManager)child.gameObject.GetComponent (typeof(musicLayerManager)));
 
 
 
 
             // Returns the first child whose layer name matches exactly, or null when none does.
-            if (((musicLayerManager)layeri.gameObject.GetComponent (typeof(musicLayerManager))).layerName == layerName)
+            if (((musicLayerManager)child.gameObject.GetComponent (typeof(musicLayerManager))).layerName == layerName)
             {
                 
                 
-                return (musicLayerManager)layeri.gameObject.GetComponent (typeof(musicLayerManager));
+                return (musicLayerManager)child.gameObject.GetComponent (typeof(musicLayerManager));
                
             }
             
