@@ -35,8 +35,7 @@ public class Tree : MonoBehaviour
     {
         // materials returns per-renderer instances, so only this tree is recoloured.
         Material[] matArray = renderer.materials;
-        var i = 0;
-        for (; i < matArray.Length; i += 1)
+        for (var i = 0; i < matArray.Length; i++)
         {
             if(matArray[i].color != new Color(0.81960785f, 0.07450981f, 0.15294118f))
                 matArray[i].color = new Color(0.81960785f, 0.07450981f, 0.15294118f);

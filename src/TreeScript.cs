@@ -21,8 +21,7 @@ public class TreeScript : MonoBehaviour
     public virtual void TreeHit()
     {
         Material[] matArray = renderer.materials;
-        var i = 0;
-        for (; i < matArray.Length; i += 1)
+        for (var i = 0; i < matArray.Length; i++)
         {
             if(matArray[i].color != new Color(0.81960785f, 0.07450981f, 0.15294118f))
                 matArray[i].color = new Color(0.81960785f, 0.07450981f, 0.15294118f);

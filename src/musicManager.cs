@@ -179,8 +179,7 @@ public class musicManager : MonoBehaviour {
            totalFreq += spectrum[i] ;
         }
 		
-		// With defaults loFreq and xOverFreq both map to bin 1 is not true: 30 Hz maps to bin 0,
-		// so this averages one bin.
+		// With the defaults 30 Hz maps to bin 0 and 60 Hz to bin 1, so this averages one bin.
 		bassAmp = totalFreq / (xOverSamples - loFreqSamples);
 		
 		totalFreq = 0;
