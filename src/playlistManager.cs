@@ -82,7 +82,7 @@ public class playlistManager : MonoBehaviour
                 var clipLength= getClipBarLength(audio.clip); 
                 // The wait is the rounded bar count converted back to seconds, so the next step
                 // lands on a bar boundary even if the clip is slightly longer or shorter.
-                timerOffset = getLoopLength((int)clipLength);
+                timerOffset = getLoopLength(clipLength);
                 Debug.Log(gameObject.name+" - current clip length : "+audio.clip.length+" - waiting "+timerOffset+"("+clipLength+" bars)");
                 audio.Play();
             }
